@@ -80,3 +80,6 @@ public enum CloneMode : uint {
 }
 #endregion
 #endregion
+
+public class Animation2D : MonoBehaviour {
+}

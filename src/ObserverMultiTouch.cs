@@ -5,3 +5,6 @@ using UnityEngine;
 /// </summary>
 public delegate void MultiTouchDelegate(ObserverMultiTouch touch);
 public delegate void MultiTouchDispatchDelegate();
+
+public class ObserverMultiTouch : MonoBehaviour {
+}
