@@ -302,6 +302,7 @@ public class GameTests
 	{
 		StartLevel(1, 0);
 		Run("call gameplay " + end, "wait 3.5", "tap " + button);
+		Assert.True(Find("gameplay").GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(levelSelection, controls.showLevelSelection);
 		Run("wait 3");
 		Assert.True(Active(shown));
