@@ -268,11 +268,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			foreach (MonoBehaviour script in Scripts().Where(script => !script.awoken))
-			{
-				script.awoken = true;
-				script.Call("Awake", null);
-			}
+			AwakeNew();
 			foreach (MonoBehaviour script in Scripts().Where(script => !script.started))
 			{
 				script.started = true;
@@ -307,7 +303,15 @@ namespace UnityEngine
 			routines.Clear();
 			Console.WriteLine("scene " + scene + " loaded at " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "s");
 			Scenes.Build(scene);
-			foreach (MonoBehaviour script in Scripts())
+			AwakeNew();
+		}
+
+		/// <summary>
+		/// Runs Awake once on each active script that has not had it.
+		/// </summary>
+		private static void AwakeNew()
+		{
+			foreach (MonoBehaviour script in Scripts().Where(script => !script.awoken))
 			{
 				script.awoken = true;
 				script.Call("Awake", null);
