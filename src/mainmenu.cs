@@ -203,9 +203,9 @@ public class mainmenu : MonoBehaviour {
 
     void Update()
     {	
-		// GetKey stays true while held, but once isLoading is set the popup is reopened each frame
-		// with the ad request repeated.
-		if(Input.GetKey("escape") && ScreenStatus == screenStatus.Menu)
+		// GetKey stays true while held, so isLoading, set when the popup opens, stops it reopening
+		// each frame with the ad request repeated.
+		if(Input.GetKey("escape") && ScreenStatus == screenStatus.Menu && !isLoading)
         {
 			CommonFunctions.showFullscreenAds("exit");
 			isLoading = true;
@@ -451,7 +451,7 @@ public class mainmenu : MonoBehaviour {
 			PlayerPrefs.SetInt("selectedcar",selectedCar);
 			ScreenStatus = screenStatus.LevelSel;
 			SetLevels();
-			setNextPrevBtns(0);
+			setNextPrevBtns(nextPage);
 
 			goDirectionalLight.SetActive(false);
 
@@ -469,6 +469,8 @@ public class mainmenu : MonoBehaviour {
 
 			ScreenStatus = screenStatus.TruckSel;
 
+			// The camera goes back to the first bay, so the truck shown is truck 0.
+			carindex = 0;
 			setNextPrevBtns(carindex);
 
 			goLevelSelUI.SetActive(false);
@@ -706,12 +708,12 @@ public class mainmenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Brings a page back to x = 0; outgoing pages leave at x = -32 or 32.
+	/// Brings a page back to local x = 0; outgoing pages leave at local x = -32 or 32.
 	/// </summary>
 	private void showNextPage(int pageNo)
 	{
 
-        iTween.MoveTo(levelPages[pageNo], iTween.Hash("x", 0, "time", 0.3f, "easetype", iTween.EaseType.linear, "ignoretimescale", true));
+        iTween.MoveTo(levelPages[pageNo], iTween.Hash("x", 0, "time", 0.3f, "easetype", iTween.EaseType.linear, "islocal", true, "ignoretimescale", true));
 		setNextPrevBtns(pageNo);
 	}
 

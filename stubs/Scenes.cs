@@ -49,7 +49,7 @@ public static class Scenes
 
 		menu.goMenuUI = Make("goMenuUI", null);
 		menu.goTruckSelUI = Make("goTruckSelUI", null, active: false);
-		menu.goLevelSelUI = Make("goLevelSelUI", null, active: false);
+		menu.goLevelSelUI = Make("goLevelSelUI", null, 286, 50.5f, 236, false);
 		menu.allColliders = Buttons(menu.goMenuUI, "btnPlay", "btnSound")
 			.Concat(Buttons(menu.goTruckSelUI, "btnNext", "btnPrev", "btnGo", "btnBackTruck"))
 			.Concat(Buttons(menu.goLevelSelUI, "btnBackLevel", "btnNextLevel", "btnPrevLevel")).ToArray();

@@ -136,14 +136,18 @@ public class GameTests
 	}
 
 	[Fact]
-	public void BackFromLevelsReturnsToTheSameTruck()
+	public void BackFromLevelsShowsTheFirstBayAndItsTruck()
 	{
 		CommonFunctions.changeGameDictionary("playertruck1locked", "no");
 		Run("tap btnPlay", "wait 3", "tap btnNext", "wait 3", "tap btnGo", "wait 3", "tap btnBackLevel", "wait 3");
 		Assert.Equal(1, mainmenu.selectedCar);
 		Assert.True(Active("goTruckSelUI"));
-		Assert.Equal("TRUCK 2", Text("goTruckName"));
+		Assert.Equal(-37f, Find("MainCamera").transform.position.z);
+		Assert.Equal("TRUCK 1", Text("goTruckName"));
+		Assert.False(Active("btnPrev"));
 		Assert.True(Active("btnGo"));
+		Run("tap btnGo", "wait 3");
+		Assert.Equal(0, mainmenu.selectedCar);
 	}
 
 	[Fact]
