@@ -62,13 +62,13 @@ public class gameplay : MonoBehaviour {
 		isTruckUnlocked = false;
 		isLoading = false;
 		
-		objControls = (GameObject.Find("controlsUI") as GameObject).GetComponent<controls>();
+		objControls = GameObject.Find("controlsUI").GetComponent<controls>();
 		
 		levels[mainmenu.selectedLevel].SetActive(true);
 		Trucks[mainmenu.selectedCar].SetActive(true);
 		
-		ObjTrain = (GameObject.Find("train_enginecar") as GameObject).GetComponent<Train_Move>();
-		objTrain2 = (GameObject.Find("train_enginecar2") as GameObject).GetComponent<Train_Move>();
+		ObjTrain = GameObject.Find("train_enginecar").GetComponent<Train_Move>();
+		objTrain2 = GameObject.Find("train_enginecar2").GetComponent<Train_Move>();
 		
 		// timeScale persists across scene loads, so it is restored here in case the previous scene
 		// left it changed.
@@ -120,18 +120,18 @@ public class gameplay : MonoBehaviour {
             observerCollider.TouchDown += new ObserverColliderTouchEventHandler(processButtonsDown);
             observerCollider.TouchUp += new ObserverColliderTouchEventHandler(processButtonsUp);
         }
-		objCar = (GameObject.Find("Player"+ mainmenu.selectedCar) as GameObject).GetComponent<Car>();
+		objCar = GameObject.Find("Player"+ mainmenu.selectedCar).GetComponent<Car>();
 		
 		// Scene objects are named with 1-based level numbers, so level index 0 looks up "level1".
-		StartPos = (GameObject.Find("level" + (mainmenu.selectedLevel+1) + "/_startpos") as GameObject).transform.position;
+		StartPos = GameObject.Find("level" + (mainmenu.selectedLevel+1) + "/_startpos").transform.position;
 		
 		Trucks[mainmenu.selectedCar].transform.position = StartPos;
-        Trucks[mainmenu.selectedCar].transform.rotation = (GameObject.Find("level" + (mainmenu.selectedLevel + 1) + "/_startpos") as GameObject).transform.localRotation;
+        Trucks[mainmenu.selectedCar].transform.rotation = GameObject.Find("level" + (mainmenu.selectedLevel + 1) + "/_startpos").transform.localRotation;
 		
 		SmoothFollow.target = Trucks[mainmenu.selectedCar].transform;
 		
 		
-		GameObject tempFinishPos= (GameObject.Find("level"+ (mainmenu.selectedLevel+1) +"/endpos") as GameObject).gameObject;
+		GameObject tempFinishPos= GameObject.Find("level"+ (mainmenu.selectedLevel+1) +"/endpos");
 		finishPos.transform.position = tempFinishPos.transform.position;
         finishPos.transform.rotation = tempFinishPos.transform.rotation;
 		
@@ -160,7 +160,6 @@ public class gameplay : MonoBehaviour {
             return;
         }
 		GameObject btn = source.TouchCollider.gameObject;
-		string btnName = source.TouchCollider.name;
 		
 		animPunchScale(btn, 0.5f);
         auButton.Play();

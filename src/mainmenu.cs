@@ -123,7 +123,7 @@ public class mainmenu : MonoBehaviour {
 			PlayerPrefs.SetInt("GameSound",1);
 		}
 		// A missing key was set to 1 just above, so sound defaults to on.
-		blnSound = (PlayerPrefs.GetInt("GameSound")==1)?true:false;
+		blnSound = PlayerPrefs.GetInt("GameSound")==1;
 		if(blnSound)
 		{
 			AudioListener.volume = 1f;
@@ -217,7 +217,6 @@ public class mainmenu : MonoBehaviour {
 
 	public void processButtonsLevelDown(ObserverTouch source)
 	{
-		string objectName = source.TouchCollider.name; 
 		GameObject go = source.TouchCollider.gameObject;
 		if (isLoading) 
 		{
@@ -304,7 +303,6 @@ public class mainmenu : MonoBehaviour {
 
 	public void processButtonsDown(ObserverTouch source)
 	{
-		string objectName = source.TouchCollider.name; 
 		GameObject go = source.TouchCollider.gameObject;
 		if (isLoading) 
 		{
@@ -583,13 +581,13 @@ public class mainmenu : MonoBehaviour {
 			// Reads the unlock value using carindex, not carNum; the two match at every call site
 			// shown.
 			truckunlockscore = int.Parse(CommonFunctions.getGameDictionaryData("playertruck"+carindex.ToString()+"unlockvalue"));
-			goUnlockTruckMsg.gameObject.SetActive(true);
+			goUnlockTruckMsg.SetActive(true);
 
 			StartCoroutine("ShowUnlockUI",carNum);
 		}
 		else if(CommonFunctions.getGameDictionaryData("playertruck"+carNum.ToString()+"locked")=="no")
 		{
-			goUnlockTruckMsg.gameObject.SetActive(false);
+			goUnlockTruckMsg.SetActive(false);
 			trBtnGo.gameObject.SetActive(true);
 			// Parks the message off screen at x = -50, where ShowUnlockUI slides it in from.
 			goUnlockTruckMsg.transform.localPosition = new Vector3(-50f,6f,1f);
